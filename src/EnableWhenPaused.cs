@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+
+[Serializable]
+public class EnableWhenPaused : MonoBehaviour {
+	
+	public MonoBehaviour target = null;
+	
+	public void DidPause ( bool  pause   ){
+		// Target runs only while the game is paused.
+		target.enabled = pause;
+	}
+	public void Main () {
+	}
+}

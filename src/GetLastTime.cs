@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityScript.Lang;
+using System;
+
+[System.Serializable]
+public class GetLastTime : MonoBehaviour {
+	
+	void Start () {
+		string durationString = gameObject.name;
+		// The object's name must hold the level number.
+		int lvl = UnityBuiltins.parseInt(durationString);
+		int dur = 0;
+
+		
+		// Falls back to the best time when no last time is stored. With neither key, a placeholder
+		// is shown.
+		if(!PlayerPrefs.HasKey("Level_" + lvl + "_lastTime") && !PlayerPrefs.HasKey("Level_" + lvl + "_time"))
+		{
+		GetComponent<TextMesh>().text = "99:99:999";
+		renderer.material.color = new Color(0,0,0,0.2f);
+		}
+		else {
+		if (PlayerPrefs.HasKey("Level_" + lvl + "_lastTime")) dur = PlayerPrefs.GetInt("Level_" + lvl + "_lastTime");
+		else dur = PlayerPrefs.GetInt("Level_" + lvl + "_time");
+		
+        	// dur is in hundredths. For example, 12345 gives 123, then 2 and 3, plus 45, shown as
+        	// "02:03:45" (minutes:seconds:hundredths).
+        	int minutes = dur / 100;
+        	int seconds = minutes / 60;
+        	int milliseconds = minutes % 60;
+        	int remainderSeconds = dur % 100;
+        	
+        	renderer.material.color = Color.blue;
+        	GetComponent<TextMesh>().text = String.Format("{0:00}:{1:00}:{2:00}", seconds, milliseconds, remainderSeconds);
+       	}
+    }
+}

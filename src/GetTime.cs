@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityScript.Lang;
+using System;
+
+[System.Serializable]
+public class GetTime : MonoBehaviour {
+	
+	void Start () {
+		string durationString = gameObject.name;
+		int lvl = UnityBuiltins.parseInt(durationString);
+		int dur = 0;
+		
+		// The object's name gives the level. A missing time shows a dimmed placeholder.
+		if(!PlayerPrefs.HasKey("Level_" + lvl + "_time"))
+		{
+		GetComponent<TextMesh>().text = "99:99:999";
+		renderer.material.color = new Color(0,0,0,0.2f);
+		}
+		else {
+		dur = PlayerPrefs.GetInt("Level_" + lvl + "_time");
+		
+        	// dur is in hundredths. For example, 12345 is shown as "02:03:45"
+        	// (minutes:seconds:hundredths).
+        	int minutes = dur / 100;
+        	int seconds = minutes / 60;
+        	int milliseconds = minutes % 60;
+        	int remainderSeconds = dur % 100;
+        
+        	renderer.material.color = Color.blue;
+        	GetComponent<TextMesh>().text = String.Format("{0:00}:{1:00}:{2:00}", seconds, milliseconds, remainderSeconds);
+        	}
+    }
+}

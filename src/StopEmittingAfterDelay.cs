@@ -1,0 +1,18 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Boo.Lang;
+
+
+[Serializable]
+public class StopEmittingAfterDelay : MonoBehaviour {
+	
+	public float delay = 0.1f;
+
+	public IEnumerator Main () {
+		// Emission keeps running for delay seconds before the emitter stops.
+		yield return new WaitForSeconds(delay);
+		particleEmitter.emit = false;
+	}
+}

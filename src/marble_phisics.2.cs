@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class Marble_phisics : MonoBehaviour {
+public float speed = 300.0f;
+/// <summary>
+/// Gravity is added twice per step, once directly and once scaled by mass.
+/// </summary>
+public int gravity = -5;
+public bool canJump = true;
+public float jumpHeight = 2; 
+bool grounded = false; 
+
+public void FixedUpdate () {
+GetComponent<Rigidbody>().AddForce(new Vector3(0, gravity, 0));
+Transform cam = Camera.main.transform;
+Vector3 camDir = cam.TransformDirection(Vector3.forward);
+camDir.y = 0;
+camDir = camDir.normalized;
+Vector3 camRight = new Vector3(camDir.z, 0, -camDir.x);
+if (Input.GetKey("w")) GetComponent<Rigidbody>().AddForce(camDir * speed * Time.deltaTime);
+if (Input.GetKey("s")) GetComponent<Rigidbody>().AddForce(camDir * (speed * -1) * Time.deltaTime);
+if (Input.GetKey("d")) GetComponent<Rigidbody>().AddForce(camRight * speed * Time.deltaTime);
+if (Input.GetKey("a")) GetComponent<Rigidbody>().AddForce(camRight * (speed * -1) * Time.deltaTime);
+// Jumping is only possible on a step right after a collision stay set grounded.
+if (grounded) {
+  var curVelocity = GetComponent<Rigidbody>().velocity;
+        if(canJump && Input.GetButton("Jump")) GetComponent<Rigidbody>().velocity = new Vector3(curVelocity.x, CalculateJumpVerticalSpeed(), curVelocity.z); 
+    }
+GetComponent<Rigidbody>().AddForce(new Vector3(0, gravity * GetComponent<Rigidbody>().mass, 0));
+grounded = false;
+}
+
+public void OnCollisionStay () {
+grounded = true;    
+}
+
+public float CalculateJumpVerticalSpeed () {
+// Launch speed to reach jumpHeight under this gravity, v = sqrt(2gh); with the defaults
+// sqrt(2*2*5) is about 4.47.
+return Mathf.Sqrt(2 * jumpHeight * Mathf.Abs(gravity));
+}
+}
