@@ -11,7 +11,7 @@ public class Collide_fall : MonoBehaviour {
 		rigidbody.drag = 0;
 	}
 
-	void Main () {
+	void Start () {
 		rigidbody.Sleep();
 	}
 }

@@ -64,7 +64,7 @@ public void stand (){
   	}
   
 }
-public void Main () {
+public void Awake () {
 		controller =(CharacterController) GetComponent(typeof(CharacterController));
 		walker = (FPSWalker)GetComponent(typeof(FPSWalker));
 

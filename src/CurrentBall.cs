@@ -5,7 +5,7 @@ public class CurrentBall : MonoBehaviour {
 	private string myText;
 	private int ballNumber = 0;
 
-	public CurrentBall () {
+	void Awake () {
 		// Shows the object's name until a known BallCount is read.
 		myText = name;
 	}

@@ -65,7 +65,7 @@ IEnumerator OnTriggerEnter (Collider hit) {
 		LevelLoadFade.FadeAndLoadLevel(nextToLoad, Color.white, 1);
 	}
 
-	void Main () {
+	void Start () {
 		pos = grav.transform.position;	
 		marble = GameObject.FindWithTag("Player");
 	}

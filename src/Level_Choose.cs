@@ -51,10 +51,14 @@ public class Level_Choose : MonoBehaviour {
 			if (Level5){
 				LevelLoadFade.FadeAndLoadLevel( "Level_5", Color.white, 1);
 			}
-			// Level7 and Level8 have no branch here, so clicking with only those set loads
-			// nothing.
 			if (Level6){
 				LevelLoadFade.FadeAndLoadLevel( "Level_6", Color.white, 1);
+			}
+			if (Level7){
+				LevelLoadFade.FadeAndLoadLevel( "Level_7", Color.white, 1);
+			}
+			if (Level8){
+				LevelLoadFade.FadeAndLoadLevel( "Level_8", Color.white, 1);
 			}
 		}
 	}

@@ -61,9 +61,9 @@ public class Marble_Phisics : MonoBehaviour {
 	private float airSpeedChange;
 
 	/// <summary>
-	/// The ball is held without gravity or air control for 4 seconds, then given normal settings.
-	/// The sound sources are only created after that wait, so a jump, blast or collision sound in
-	/// the first 4 seconds meets null sources.
+	/// The sound sources are created first, so a jump, blast or collision sound in the first 4
+	/// seconds plays. The ball is then held without gravity or air control for 4 seconds, then given
+	/// normal settings.
 	/// </summary>
 	IEnumerator Start () {
 		blastGUI.material.color=Color.white;
@@ -77,10 +77,6 @@ public class Marble_Phisics : MonoBehaviour {
 			this.checkpointPosition = checkpointPosition;
 		}
 
-		
-		SettingsBefore();
-		yield return new WaitForSeconds (4);
-		SettingsAfter();
 
 		BlastAudio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
 		BlastAudio.loop = false;
@@ -110,6 +106,10 @@ public class Marble_Phisics : MonoBehaviour {
 		JumpAudio.playOnAwake = false;
 		JumpAudio.clip = jumpSound;
 		JumpAudio.volume = 1;
+		
+		SettingsBefore();
+		yield return new WaitForSeconds (4);
+		SettingsAfter();
 	}
 	
 	// Update is called once per frame
@@ -361,7 +361,7 @@ public class Marble_Phisics : MonoBehaviour {
 		jumpHeight = jumpHeightToggle;
 	}
 
-	void Main () {
+	void Awake () {
 		audioObject = GameObject.FindWithTag("AmbientSound");
 	}
 }

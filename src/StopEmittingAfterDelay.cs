@@ -10,7 +10,7 @@ public class StopEmittingAfterDelay : MonoBehaviour {
 	
 	public float delay = 0.1f;
 
-	public IEnumerator Main () {
+	public IEnumerator Start () {
 		// Emission keeps running for delay seconds before the emitter stops.
 		yield return new WaitForSeconds(delay);
 		particleEmitter.emit = false;

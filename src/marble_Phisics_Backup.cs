@@ -63,8 +63,8 @@ if (hit.GetComponent<Collider>().tag == "Finish") {
     }
  
 	/// <summary>
-	/// For four seconds the ball is held without gravity or steering, then speeds and the gravity
-	/// force are switched on and the audio sources are created.
+	/// The audio sources are created first; for four seconds the ball is held without gravity or
+	/// steering, then speeds and the gravity force are switched on.
 	/// </summary>
 	public IEnumerator Start () {
 blastGUI.material.color = Color.white;
@@ -74,14 +74,6 @@ airSpeed = 0;
 speed= 200;
 hitPoints = 0;
 jumpHeight=40;
-yield return new WaitForSeconds(4);
-gravity = 9.81f * -1;
-GetComponent<Rigidbody>().useGravity = false;
-airSpeed=300;
-speed=300;
-jumpHeight=40;
-// The audio sources exist only after the delay, so a pickup touched in the first four seconds
-// would find PickupAudio still null.
 BlastAudio = gameObject.AddComponent("AudioSource") as AudioSource;
 BlastAudio.loop = false;
 BlastAudio.playOnAwake = false;
@@ -96,6 +88,12 @@ RollAudio = gameObject.AddComponent("AudioSource") as AudioSource;
 RollAudio.loop = true;
 RollAudio.playOnAwake = true;
 RollAudio.clip = rollAudio;
+yield return new WaitForSeconds(4);
+gravity = 9.81f * -1;
+GetComponent<Rigidbody>().useGravity = false;
+airSpeed=300;
+speed=300;
+jumpHeight=40;
 }
  
  
@@ -164,7 +162,7 @@ GetComponent<Rigidbody>().AddForce(new Vector3(0, gravity * GetComponent<Rigidbo
 grounded = false;
 }
 
-    public void update ()
+    public void Update ()
 {
 AudioSource audio1 = RollAudio;
 // Roll volume is half the speed and is only updated above 1 unit per second.

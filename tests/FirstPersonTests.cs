@@ -17,6 +17,29 @@ public class FirstPersonTests {
 	}
 
 	[Fact]
+	public void Job23_CrouchingLowersAndStandingRaisesThePlayer () {
+		Scene.Load(() => {
+			Player().transform.position = new Vector3(0, 1, 0);
+			Host.Find("Player").AddComponent<Crouching>();
+			Scene.Box("Floor", 0, -0.5f, 0, 10, 1, 10);
+		});
+		Crouching crouching = Host.Find("Player").GetComponent<Crouching>();
+		Host.Hold("Crouch");
+		Host.Run(0.3f);
+		Host.Release("Crouch");
+		Assert.True(crouching.isCrouched);
+		Assert.Equal((0.5f, 30f), (crouching.controller.height, crouching.walker.gravity));
+		Host.Hold("Crouch");
+		Host.Run(0.3f);
+		Host.Release("Crouch");
+		Assert.InRange(crouching.controller.height, 0.6f, 1.9f);
+		Assert.Equal(0, crouching.walker.gravity);
+		Host.Run(1);
+		Assert.False(crouching.isCrouched || crouching.tryingtostand);
+		Assert.Equal((2f, 30f), (crouching.controller.height, crouching.walker.gravity));
+	}
+
+	[Fact]
 	public void Job24_AimingDownTheSightsZoomsAndSlows () {
 		Scene.Load(() => {
 			GameObject player = Player(), gun = Scene.Make("Gun"), gunCam = Scene.Make("Gun Camera");

@@ -4,6 +4,16 @@ using Xunit;
 
 public class MenuTests {
 	[Fact]
+	public void Job6_TheBallNameFollowsBallCount () {
+		Scene.Load(() => Scene.Text("Ball").AddComponent<CurrentBall>());
+		Host.Run(0.1f);
+		Assert.Equal("Ball", Host.Find("Ball").GetComponent<TextMesh>().text);
+		PlayerPrefs.SetInt("BallCount", 4);
+		Host.Run(0.1f);
+		Assert.Equal("8 Ball", Host.Find("Ball").GetComponent<TextMesh>().text);
+	}
+
+	[Fact]
 	public void Job7_ProgressSurvivesLoadsAndTheChosenMarbleSpawns () {
 		Host.Build(("Menu", () => {
 			MainController main = Scene.Make("Main").AddComponent<MainController>();
@@ -60,6 +70,21 @@ public class MenuTests {
 		QualitySettings.currentLevel = QualityLevel.Fantastic;
 		Host.Frame();
 		Assert.Equal("Fantastic", Host.Find("Quality").GetComponent<TextMesh>().text);
+	}
+
+	[Fact]
+	public void Job10_TheCursorIsDrawnAtTheMouseAndUnlocked () {
+		Texture2D image = new Texture2D(16, 24);
+		Scene.Load(() => {
+			Scene.Make("Cursor").AddComponent<DifrentCursor>().cursorImage = image;
+			Scene.Make("Lock").AddComponent<LockMouse>();
+		});
+		Screen.lockCursor = true;
+		Host.MouseAt(100, 80);
+		Host.Frame();
+		Assert.False(Screen.showCursor);
+		Assert.False(Screen.lockCursor);
+		Assert.Equal((new Rect(100, 400, 16, 24), (object)image), Host.Gui[0]);
 	}
 
 	[Fact]
