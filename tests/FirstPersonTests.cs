@@ -113,4 +113,18 @@ public class FirstPersonTests {
 		Assert.NotEqual(Quaternion.identity, player.transform.rotation);
 		Assert.False(Host.Find("Pause menu").GetComponent<MouseLook>().enabled);
 	}
+
+	[Fact]
+	public void Job25_ADoorAheadWithinReachOpens () {
+		Scene.Load(() => {
+			Scene.Make("Player").AddComponent<Door>();
+			Scene.Box("Door", 0, 0, 8, 2, 3, 0.2f, "door").AddComponent<Animation>();
+		});
+		Animation door = Host.Find("Door").GetComponent<Animation>();
+		Host.Frame();
+		Assert.False(door.IsPlaying("Door_Open"));
+		door.transform.position = new Vector3(0.5f, 0, 4);
+		Host.Frame();
+		Assert.True(door.IsPlaying("Door_Open"));
+	}
 }

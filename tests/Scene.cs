@@ -29,8 +29,35 @@ static class Scene {
 		return o;
 	}
 
-	public static AudioClip Clip () {
-		return new AudioClip("clip", 1);
+	public static AudioClip Clip (string name = "clip") {
+		return new AudioClip(name, 1);
+	}
+
+	public static bool Plays (GameObject o, string clip) {
+		return o.components.Exists(c => c is AudioSource s && s.clip && s.clip.name == clip && s.isPlaying);
+	}
+
+	// The marble as its prefab holds it: camera, texts, explosion and death camera; with the
+	// level's ambient sound that it fades.
+	public static Marble_Phisics Marble (float x = 0, float y = 0, float z = 0) {
+		Make("Ambient", tag: "AmbientSound").AddComponent<AudioSource>();
+		GameObject ball = Box("Marble", x, y, z, 1, 1, 1, "Player");
+		ball.AddComponent<Rigidbody>();
+		Marble_Phisics marble = ball.AddComponent<Marble_Phisics>();
+		marble.mainCamera = Make("Camera", x, y + 2, z - 6, "MainCamera");
+		marble.mainCamera.AddComponent<Camera>();
+		marble.messages = Make("Messages");
+		marble.messages.AddComponent<GUIText>();
+		marble.blastGUI = Make("Charge").AddComponent<GUIText>();
+		marble.blastGUI_blast = Make("Blast").AddComponent<GUIText>();
+		foreach (GameObject child in new[] { marble.mainCamera, marble.messages, marble.blastGUI.gameObject, marble.blastGUI_blast.gameObject })
+			child.transform.parent = ball.transform;
+		Host.MakePrefab(marble.explosion = Make("Explosion"));
+		Host.MakePrefab(marble.deathCamera = Make("Death camera"));
+		marble.deathCamera.AddComponent<Camera>();
+		marble.deathCamera.AddComponent<Instantiated_Camera>();
+		(marble.jumpSound, marble.blastAudio, marble.pickuPickupAudio, marble.die) = (Clip("jump"), Clip("blast"), Clip("pickup"), Clip("die"));
+		return marble;
 	}
 
 	// Builds one scene as scene 0 and loads it, with empty scenes up to index `at` before it
