@@ -60,6 +60,16 @@ static class Scene {
 		return marble;
 	}
 
+	// The game's build list: the menu, then Level_Training and Level_1 to Level_8 from one builder.
+	public static void Game (Action menu, Action level) {
+		(string, Action)[] scenes = new (string, Action)[10];
+		scenes[0] = ("Menu", menu);
+		scenes[1] = ("Level_Training", level);
+		for (int i = 2; i < 10; i++)
+			scenes[i] = ("Level_" + (i - 1), level);
+		Host.Build(scenes);
+	}
+
 	// Builds one scene as scene 0 and loads it, with empty scenes up to index `at` before it
 	// when the scene must stand at that build index.
 	public static void Load (Action build, int at = 0) {
