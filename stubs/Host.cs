@@ -170,8 +170,9 @@ namespace StandIn {
 			return objects.Find(o => o.name == name);
 		}
 
+		// The active objects of the scene, in the order they were made.
 		public static List<GameObject> Objects () {
-			return new List<GameObject>(objects);
+			return objects.FindAll(o => o.active);
 		}
 
 		// Takes an object and its children out of the scene, to be cloned by Instantiate.
