@@ -19,7 +19,6 @@ namespace StandIn {
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static Vector3 mouse;
 		internal static double now;
-		internal static bool quit;
 		static int frame;
 		static bool loading;
 		static readonly List<GameObject> loaded = new List<GameObject>();
@@ -35,7 +34,7 @@ namespace StandIn {
 			public int frame;
 		}
 
-		public static bool Quit { get { return quit; } }
+		public static bool Quit { get; internal set; }
 
 		// A new run: the scenes in build order, each built in code by its builder; nothing loaded yet.
 		public static void Build (params (string name, Action build)[] scenes) {
@@ -53,7 +52,7 @@ namespace StandIn {
 			PlayerPrefs.values.Clear();
 			Physics.Reset();
 			now = frame = 0;
-			quit = false;
+			Quit = false;
 			pointed = null;
 			mouse = Vector3.zero;
 			Screen.lockCursor = false;
@@ -104,7 +103,7 @@ namespace StandIn {
 		}
 
 		public static void Run (float seconds) {
-			for (int i = (int)Math.Round(seconds / Time.deltaTime); i > 0 && !quit; i--)
+			for (int i = (int)Math.Round(seconds / Time.deltaTime); i > 0 && !Quit; i--)
 				Frame();
 		}
 
@@ -333,7 +332,7 @@ namespace StandIn {
 		}
 
 		internal static void SendTo (GameObject o, string message, object value) {
-			if (o && o.active)
+			if (o)
 				o.SendMessage(message, value);
 		}
 

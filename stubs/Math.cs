@@ -65,8 +65,6 @@ namespace UnityEngine {
 			return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
 		}
 
-		public static Quaternion Euler (Vector3 angles) { return Euler(angles.x, angles.y, angles.z); }
-
 		public Vector3 eulerAngles {
 			get {
 				double ax = Math.Asin(Math.Clamp(-2 * (y * z - w * x), -1, 1));
@@ -121,8 +119,6 @@ namespace UnityEngine {
 		public static Color Lerp (Color from, Color to, float t) {
 			return new Color(from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t, from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);
 		}
-
-		public override string ToString () { return string.Format("RGBA({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a); }
 	}
 
 	public struct Rect {

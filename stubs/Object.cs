@@ -33,10 +33,6 @@ namespace UnityEngine {
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
 			return Host.Clone((GameObject)original, position, rotation);
 		}
-
-		public override string ToString () {
-			return name;
-		}
 	}
 
 	public sealed class GameObject : Object {
@@ -96,9 +92,10 @@ namespace UnityEngine {
 		}
 
 		public void SendMessage (string methodName, object value) {
-			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour m && m.alive)
-					Host.Send(m, methodName, value);
+			if (active)
+				foreach (Component c in components.ToArray())
+					if (c is MonoBehaviour m && m.alive)
+						Host.Send(m, methodName, value);
 		}
 	}
 

@@ -57,7 +57,6 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 	}
 
@@ -83,7 +82,7 @@ namespace UnityEngine {
 					far = Math.Min(far, Math.Max(t1, t2));
 				}
 				if (!inside && near <= far && (!hitInfo.collider || near < hitInfo.distance))
-					hitInfo = new RaycastHit { collider = c, distance = near, point = origin + d * near };
+					hitInfo = new RaycastHit { collider = c, distance = near };
 			}
 			return hitInfo.collider;
 		}

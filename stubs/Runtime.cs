@@ -62,7 +62,7 @@ namespace UnityEngine {
 		}
 
 		public static void Quit () {
-			Host.quit = true;
+			Host.Quit = true;
 		}
 	}
 
