@@ -29,8 +29,10 @@ public static class Game {
 				Host.Click();
 			else if (words[0] == "gui")
 				Host.ClickGui(rest);
-			else if (words[0] == "hold" || words[0] == "release")
-				(words[0] == "hold" ? (Action<string[]>)Host.Hold : Host.Release)(rest.Split(' '));
+			else if (words[0] == "hold")
+				Host.Hold(rest.Split(' '));
+			else if (words[0] == "release")
+				Host.Release(rest.Split(' '));
 			else if (words[0] == "wait" && float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
 				Host.Run(seconds);
 			else {

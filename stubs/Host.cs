@@ -286,14 +286,11 @@ namespace StandIn {
 			map[original] = copy;
 			map[original.transform] = copy.transform;
 			Transform from = original.transform, to = copy.transform;
+			if (parent)
+				to.parent = parent;
 			to.localPosition = from.localPosition;
 			to.localRotation = from.localRotation;
 			to.localScale = from.localScale;
-			if (parent) {
-				to.parent = parent;
-				to.localPosition = from.localPosition;
-				to.localRotation = from.localRotation;
-			}
 			foreach (Component c in original.components)
 				if (!(c is Transform)) {
 					Component k = c.Copy();

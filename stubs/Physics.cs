@@ -89,9 +89,9 @@ namespace UnityEngine {
 
 		public static Collider[] OverlapSphere (Vector3 position, float radius) {
 			return Host.Live<Collider>().FindAll(c => {
-				Vector3 closest = position;
+				Vector3 closest = position, min = c.min, max = c.max;
 				for (int i = 0; i < 3; i++)
-					closest[i] = Math.Clamp(position[i], c.min[i], c.max[i]);
+					closest[i] = Math.Clamp(position[i], min[i], max[i]);
 				return Vector3.Distance(closest, position) <= radius;
 			}).ToArray();
 		}
@@ -116,9 +116,9 @@ namespace UnityEngine {
 					Rigidbody ra = a.rigidbody, rb = b.rigidbody;
 					if (!ra || a.gameObject == b.gameObject || (rb && j < i) || !a.alive || !b.alive)
 						continue;
-					Vector3 overlap = Vector3.zero;
+					Vector3 overlap = Vector3.zero, aMin = a.min, aMax = a.max, bMin = b.min, bMax = b.max;
 					for (int k = 0; k < 3; k++)
-						overlap[k] = Math.Min(a.max[k], b.max[k]) - Math.Max(a.min[k], b.min[k]);
+						overlap[k] = Math.Min(aMax[k], bMax[k]) - Math.Max(aMin[k], bMin[k]);
 					if (Math.Min(overlap.x, Math.Min(overlap.y, overlap.z)) < -1e-3f)
 						continue;
 					bool was = touching.Contains((a, b));
