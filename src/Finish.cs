@@ -14,8 +14,8 @@ public class Finish : MonoBehaviour {
 	private GameObject marble;
 	public Hashtable ht = new Hashtable();
 	
-	public Finish () {
-		// Read at construction. The next scene is the build index after this one.
+	void OnEnable () {
+		// The next scene is the build index after this one.
 		nextLvl = Application.loadedLevel;
 		nextToLoad = nextLvl + 1;
 	}

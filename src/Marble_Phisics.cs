@@ -94,6 +94,7 @@ public class Marble_Phisics : MonoBehaviour {
 		RollAudio.loop = true;
 		RollAudio.playOnAwake = true;
 		RollAudio.clip = rollAudio;
+		RollAudio.Play();
 
 		BounceAudio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
 		BounceAudio.loop = false;
@@ -125,14 +126,15 @@ public class Marble_Phisics : MonoBehaviour {
 			blastAmount = (int)(myTime*4);
 		}
 
-		// Drag follows speed, clamped to 0.2..1. For example, speed 25 gives drag 0.5, and
-		// anything over 50 gives 1.
+		// Until the finish, drag follows speed, clamped to 0.2..1. For example, speed 25 gives drag
+		// 0.5, and anything over 50 gives 1.
 		if(velocity > 1)
 			velocity = 1;
 		if(velocity < 0.2f)
 			velocity = 0.2f;
 
-		rigidbody.drag = velocity;
+		if(finishBlast)
+			rigidbody.drag = velocity;
 
 		// Stop pengion når der bliver rolet ned og over dieLevel
 		// Udvikleren skal bestemme hvor dieLevel skal være
@@ -143,9 +145,10 @@ public class Marble_Phisics : MonoBehaviour {
 			StartCoroutine(Die());
 		}
 
-		// Air control is copied from the value set by the collision callbacks, so it overrides any
-		// airSpeed set elsewhere on the next frame.
-		airSpeed = airSpeedChange;
+		// Until the finish, air control is copied from the value set by the collision callbacks, so
+		// it overrides any airSpeed set elsewhere on the next frame.
+		if(finishBlast)
+			airSpeed = airSpeedChange;
 	}
 	
 	// Alle bevæge handlinger bruger FixedUpdate
@@ -256,9 +259,10 @@ public class Marble_Phisics : MonoBehaviour {
 
 		if(hit.tag == "Pickup")
 		{
-			// A pickup sets the charge to 500 rather than adding to it; LateUpdate shows values
-			// over 400 in black.
+			// A pickup sets the charge to 500 rather than adding to it and stops its growth;
+			// LateUpdate shows values over 400 in black.
 			blastAmount = 500;
+			start = false;
 			PickupAudio.Play();
 		}
 

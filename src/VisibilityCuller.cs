@@ -20,9 +20,9 @@ public class VisibilityCuller : MonoBehaviour {
 		{
 			Transform areaTransform = area.transform;
 			Vector3 localPos = areaTransform.InverseTransformPoint (pos);
-			Bounds bounds = new Bounds (Vector3.zero, transform.localScale);
-			// The test runs in the area's local space, so the area's position and rotation apply.
-			// The box is centred on the area's origin.
+			Bounds bounds = new Bounds (Vector3.zero, Vector3.one);
+			// The test runs in the area's local space, so the area's position, rotation and scale
+			// apply. The box is the unit cube on the area's origin that its gizmo draws.
 			if (bounds.Contains (localPos)) {
 				combinedMask |= area.visibleLayers.value;
 				inside = true;

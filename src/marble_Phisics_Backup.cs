@@ -88,6 +88,7 @@ RollAudio = gameObject.AddComponent("AudioSource") as AudioSource;
 RollAudio.loop = true;
 RollAudio.playOnAwake = true;
 RollAudio.clip = rollAudio;
+RollAudio.Play();
 yield return new WaitForSeconds(4);
 gravity = 9.81f * -1;
 GetComponent<Rigidbody>().useGravity = false;

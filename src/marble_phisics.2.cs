@@ -35,8 +35,11 @@ grounded = true;
 }
 
 public float CalculateJumpVerticalSpeed () {
-// Launch speed to reach jumpHeight under this gravity, v = sqrt(2gh); with the defaults
-// sqrt(2*2*5) is about 4.47.
-return Mathf.Sqrt(2 * jumpHeight * Mathf.Abs(gravity));
+// Launch speed to reach jumpHeight, v = sqrt(2gh), under the whole pull: gravity added directly and
+// again scaled by mass, and the engine's gravity when the body uses it. With the defaults and mass
+// one, sqrt(2*2*19.81) is about 8.9.
+Rigidbody body = GetComponent<Rigidbody>();
+float pull = gravity / body.mass + gravity + (body.useGravity ? Physics.gravity.y : 0);
+return Mathf.Sqrt(2 * jumpHeight * Mathf.Abs(pull));
 }
 }

@@ -61,6 +61,7 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) {
@@ -103,7 +104,7 @@ namespace UnityEngine {
 				if (b.isKinematic || b.sleeping)
 					continue;
 				if (b.useGravity)
-					b.velocity += new Vector3(0, -9.81f, 0) * dt;
+					b.velocity += gravity * dt;
 				b.velocity *= Math.Max(0, 1 - b.drag * dt);
 				b.angularVelocity *= Math.Max(0, 1 - b.angularDrag * dt);
 				b.transform.position += b.velocity * dt;

@@ -34,6 +34,7 @@ public class LevelTests {
 		Host.Release("Fire1");
 		Assert.InRange(marble.transform.rigidbody.velocity.y, 35, 40);
 		Assert.True(Scene.Plays(marble, "jump"));
+		Assert.True(Scene.Plays(marble, "roll"));
 		Assert.Empty(Host.Errors);
 		Host.Run(12);
 		Assert.Equal(0, marble.transform.position.y, 1);
@@ -60,10 +61,8 @@ public class LevelTests {
 		Host.Frame();
 		Host.Release("Fire2");
 		Assert.Null(Host.Find("Explosion(Clone)"));
-		Host.Run(27);
-		Assert.Equal(("100 %", Color.white), (charge.text, label.material.color));
 		Host.Find("Pickup").transform.position = marble.transform.position;
-		Host.Frame();
+		Host.Run(1);
 		Assert.Equal(("500 %", Color.black), (charge.text, label.material.color));
 		Assert.True(Scene.Plays(marble, "pickup"));
 		Host.Hold("Fire2");
@@ -73,6 +72,8 @@ public class LevelTests {
 		Assert.NotNull(Host.Find("Explosion(Clone)"));
 		Assert.True(Scene.Plays(marble, "blast"));
 		Assert.Equal("0 %", charge.text);
+		Host.Run(27);
+		Assert.Equal(("100 %", Color.white), (charge.text, label.material.color));
 	}
 
 	[Fact]
@@ -117,7 +118,10 @@ public class LevelTests {
 		Host.Hold("Jump");
 		Host.Frame();
 		Host.Release("Jump");
-		Assert.InRange(marble.transform.rigidbody.velocity.y, 4, 4.48f);
+		float top = 0;
+		for (int i = 0; i < 50; i++, Host.Frame())
+			top = System.Math.Max(top, marble.transform.position.y);
+		Assert.InRange(top, 1.8f, 2.1f);
 		Host.Run(1);
 		Host.Hold("w");
 		Host.Run(1);
@@ -287,6 +291,7 @@ public class LevelTests {
 		Assert.InRange(body.velocity.z, 5, 7);
 		AudioSource roll = (AudioSource)marble.components.Find(c => c is AudioSource s && s.clip && s.clip.name == "roll");
 		Assert.Equal(body.velocity.magnitude / 2, roll.volume, 3);
+		Assert.True(roll.isPlaying);
 		Host.Hold("Fire1");
 		Host.Frame();
 		Host.Release("Fire1");

@@ -56,7 +56,7 @@ static class Scene {
 		Host.MakePrefab(marble.deathCamera = Make("Death camera"));
 		marble.deathCamera.AddComponent<Camera>();
 		marble.deathCamera.AddComponent<Instantiated_Camera>();
-		(marble.jumpSound, marble.blastAudio, marble.pickuPickupAudio, marble.die) = (Clip("jump"), Clip("blast"), Clip("pickup"), Clip("die"));
+		(marble.jumpSound, marble.blastAudio, marble.pickuPickupAudio, marble.die, marble.rollAudio) = (Clip("jump"), Clip("blast"), Clip("pickup"), Clip("die"), Clip("roll"));
 		return marble;
 	}
 
