@@ -159,12 +159,14 @@ namespace UnityEngine {
 	public static class GUI {
 		static readonly Stack<Rect> groups = new Stack<Rect>();
 
-		internal static void Draw (Rect position, object content) {
+		// Records the rect moved by the open group's offset, and returns it.
+		internal static Rect Draw (Rect position, object content) {
 			if (groups.Count > 0) {
 				position.x += groups.Peek().x;
 				position.y += groups.Peek().y;
 			}
 			Host.Gui.Add((position, content));
+			return position;
 		}
 
 		public static void Label (Rect position, Texture image) {
@@ -176,8 +178,7 @@ namespace UnityEngine {
 		}
 
 		public static void BeginGroup (Rect position) {
-			Draw(position, null);
-			groups.Push(groups.Count > 0 ? new Rect(position.x + groups.Peek().x, position.y + groups.Peek().y, position.width, position.height) : position);
+			groups.Push(Draw(position, null));
 		}
 
 		public static void EndGroup () {
