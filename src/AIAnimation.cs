@@ -23,7 +23,4 @@ public class AIAnimation : MonoBehaviour {
 		else
 			animation.CrossFade("idle");
 	}
-	
-	public void Main () {
-	}
 }

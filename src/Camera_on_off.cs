@@ -15,7 +15,4 @@ public class Camera_on_off : MonoBehaviour {
 			gunCam.enabled = true;
 		}	
 		}
-		
-	public void Main () {
-	}
 }

@@ -17,6 +17,4 @@ public void  OnGUI (){
 	Rect position = new Rect(point.x, (Screen.height - point.y), cursorImage.width, cursorImage.height);
 	GUI.Label(position, cursorImage);
 }
-	public void Main () {
-	}
 }

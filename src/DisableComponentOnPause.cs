@@ -13,6 +13,4 @@ public class DisableComponentOnPause : MonoBehaviour {
 				behaviour.enabled = !pause;	
 		}
 	}
-	public void Main () {
-	}
 }

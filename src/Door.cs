@@ -18,6 +18,4 @@ public class Door : MonoBehaviour {
 		}
 
 	}
-	public void Main () {
-	}
 }

@@ -58,6 +58,4 @@ public float dampVelocity3 = 0.4f;
     	}
 
 	}
-	public void Main () {
-	}
 }

@@ -29,7 +29,4 @@ public void  OnGUI (){
 public void  UpdateGranades ( int input  ){
 	granadeCount = input;
 }
-		
-	public void Main () {
-	}
 }

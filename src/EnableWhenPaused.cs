@@ -11,6 +11,4 @@ public class EnableWhenPaused : MonoBehaviour {
 		// Target runs only while the game is paused.
 		target.enabled = pause;
 	}
-	public void Main () {
-	}
 }

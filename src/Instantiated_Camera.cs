@@ -18,9 +18,4 @@ public class Instantiated_Camera : MonoBehaviour {
 	Transform lookTransform = lookTarget.transform;
 	transform.LookAt(lookTransform);
 	}
-	
-	void Main () {
-	GameObject target = gameObject;
-	Transform targetTrans = transform;
-	}
 }
