@@ -7,7 +7,7 @@ public class Grav : MonoBehaviour {
 	/// <summary>
 	/// A negative power makes the explosion force pull toward the centre.
 	/// </summary>
-	public float power = 10.0f * -1;
+	public float power = -10.0f;
 	public float strength = 0.5f;
 	public float fadeLength = 3.0f;
      

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class Marble_Phisics : MonoBehaviour {
 	
-	public float dieLevel = 15* -1;
+	public float dieLevel = -15;
 
 	public AudioClip bounceSound;
 	public AudioClip die;
@@ -41,7 +41,7 @@ public class Marble_Phisics : MonoBehaviour {
 
 	private float speed = 300;
 	private float airSpeed = 400;
-	private float gravity = 9.81f * -1;
+	private float gravity = -9.81f;
 
 	private bool canDie = true;
 
@@ -155,7 +155,7 @@ public class Marble_Phisics : MonoBehaviour {
 	void FixedUpdate() {
 
 		// Extra downward force is added by hand; useGravity stays false in both settings methods.
-		rigidbody.AddForce(new Vector3(x: 0, y: gravity, z: 0));
+		rigidbody.AddForce(new Vector3(0, gravity, 0));
 
 		// Temperary hastighed i x-, y- og z-aksen
 		Vector3 temp = rigidbody.velocity;
@@ -169,7 +169,7 @@ public class Marble_Phisics : MonoBehaviour {
 		cameraDirection = cameraDirection.normalized;
 		// Camera forward turned 90 degrees about Y. Torque about this axis rolls the ball along
 		// the camera's forward direction.
-		Vector3 cameraDirectionX = new Vector3(cameraDirection.z, 0, (cameraDirection.x) *-1);
+		Vector3 cameraDirectionX = new Vector3(cameraDirection.z, 0, -cameraDirection.x);
 
 		if(Input.GetKey("w"))
 		{
@@ -179,20 +179,20 @@ public class Marble_Phisics : MonoBehaviour {
 
 		if(Input.GetKey("s"))
 		{
-			rigidbody.AddTorque(cameraDirectionX * (speed * -1) * Time.deltaTime);
-			rigidbody.AddForce(cameraDirection * (airSpeed * -1) * Time.deltaTime);
+			rigidbody.AddTorque(cameraDirectionX * -speed * Time.deltaTime);
+			rigidbody.AddForce(cameraDirection * -airSpeed * Time.deltaTime);
 		}
 
 		if(Input.GetKey("d"))
 		{
-			rigidbody.AddTorque(cameraDirection * (speed * -1) * Time.deltaTime);
+			rigidbody.AddTorque(cameraDirection * -speed * Time.deltaTime);
 			rigidbody.AddForce(cameraDirectionX * airSpeed * Time.deltaTime);
 		}
 
 		if(Input.GetKey("a"))
 		{
 			rigidbody.AddTorque(cameraDirection * speed * Time.deltaTime);
-			rigidbody.AddForce(cameraDirectionX * (airSpeed * -1) * Time.deltaTime);
+			rigidbody.AddForce(cameraDirectionX * -airSpeed * Time.deltaTime);
 		}
 
 		if(grounded && canJump && Input.GetButton("Fire1"))
@@ -358,7 +358,7 @@ public class Marble_Phisics : MonoBehaviour {
 	}
 
 	public void SettingsAfter () {
-		gravity = 9.81f * -1;
+		gravity = -9.81f;
 		rigidbody.useGravity = false;
 		airSpeed = airSpeedToggle;
 		speed = speedToggle;

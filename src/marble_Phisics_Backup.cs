@@ -38,7 +38,7 @@ bool canJump =true;
 float speed = 200.0f; 
 float airSpeed=100.0f;
 int maximumHitPoints = 100; 
-float gravity =  9.81f * -1;
+float gravity = -9.81f;
     /// <summary>
     /// Runs as a coroutine so the finish can wait one second before braking the ball.
     /// </summary>
@@ -90,7 +90,7 @@ RollAudio.playOnAwake = true;
 RollAudio.clip = rollAudio;
 RollAudio.Play();
 yield return new WaitForSeconds(4);
-gravity = 9.81f * -1;
+gravity = -9.81f;
 GetComponent<Rigidbody>().useGravity = false;
 airSpeed=300;
 speed=300;
@@ -125,16 +125,16 @@ GetComponent<Rigidbody>().AddTorque(camRight * speed * Time.deltaTime);
 GetComponent<Rigidbody>().AddForce(camDir * airSpeed * Time.deltaTime); 
 }
 if (Input.GetKey("s")) {
- GetComponent<Rigidbody>().AddTorque(camRight * (speed * -1) * Time.deltaTime);
- GetComponent<Rigidbody>().AddForce(camDir * (airSpeed * -1) * Time.deltaTime); 
+ GetComponent<Rigidbody>().AddTorque(camRight * -speed * Time.deltaTime);
+ GetComponent<Rigidbody>().AddForce(camDir * -airSpeed * Time.deltaTime); 
 }
 if (Input.GetKey("d")) { 
-GetComponent<Rigidbody>().AddTorque(camDir * (speed * -1) * Time.deltaTime); 
+GetComponent<Rigidbody>().AddTorque(camDir * -speed * Time.deltaTime); 
 GetComponent<Rigidbody>().AddForce(camRight * airSpeed * Time.deltaTime); 
 }
 if (Input.GetKey("a")) {
  GetComponent<Rigidbody>().AddTorque(camDir * speed * Time.deltaTime);
- GetComponent<Rigidbody>().AddForce(camRight * (airSpeed*-1) *Time.deltaTime); 
+ GetComponent<Rigidbody>().AddForce(camRight * -airSpeed *Time.deltaTime); 
 }
 if ((grounded && canJump)) 
 if (Input.GetButton("Fire1")) 

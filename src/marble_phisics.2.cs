@@ -18,9 +18,9 @@ camDir.y = 0;
 camDir = camDir.normalized;
 Vector3 camRight = new Vector3(camDir.z, 0, -camDir.x);
 if (Input.GetKey("w")) GetComponent<Rigidbody>().AddForce(camDir * speed * Time.deltaTime);
-if (Input.GetKey("s")) GetComponent<Rigidbody>().AddForce(camDir * (speed * -1) * Time.deltaTime);
+if (Input.GetKey("s")) GetComponent<Rigidbody>().AddForce(camDir * -speed * Time.deltaTime);
 if (Input.GetKey("d")) GetComponent<Rigidbody>().AddForce(camRight * speed * Time.deltaTime);
-if (Input.GetKey("a")) GetComponent<Rigidbody>().AddForce(camRight * (speed * -1) * Time.deltaTime);
+if (Input.GetKey("a")) GetComponent<Rigidbody>().AddForce(camRight * -speed * Time.deltaTime);
 // Jumping is only possible on a step right after a collision stay set grounded.
 if (grounded) {
   var curVelocity = GetComponent<Rigidbody>().velocity;
