@@ -48,7 +48,7 @@ public class BallSelect : MonoBehaviour {
 		if (activated) {
 		renderer.material.color = textColor;
 		EnterAudio.Play();
-		iTween.ColorTo(ballImage, new Color(1,1,1,1), 0.2f);
+		iTween.ColorTo(ballImage, Color.white, 0.2f);
 		}
 	}
 	
@@ -68,9 +68,9 @@ IEnumerator OnMouseUp() {
 		// Static selection that other scripts read.
 		MainController.number = number;
 		ClickAudio.Play();
-		iTween.ColorTo(ballImage, iTween.Hash("color",new Color(1,1,1,1), "time",0f, "namedcolorvalue","_Emission"));
+		iTween.ColorTo(ballImage, iTween.Hash("color",Color.white, "time",0f, "namedcolorvalue","_Emission"));
 		yield return new WaitForSeconds(0);
-		iTween.ColorTo(ballImage, iTween.Hash("color",new Color(0,0,0,0), "time", 0.5f, "namedcolorvalue","_Emission"));
+		iTween.ColorTo(ballImage, iTween.Hash("color",Color.clear, "time", 0.5f, "namedcolorvalue","_Emission"));
 	}
 			
 	}

@@ -4,7 +4,7 @@ using UnityEngine;
 public class Instantiated_Camera : MonoBehaviour {
 	void Start () {
 	// Shifts one unit along world x at start.
-	transform.position = transform.position + new Vector3(1, 0, 0);
+	transform.position = transform.position + Vector3.right;
 	}
 	
 	void Update () {

@@ -28,7 +28,7 @@ public class Lightning : MonoBehaviour {
 			enabled = false;
 			yield return new WaitForSeconds(Random.Range(offDurationMin, offDurationMax));
 
-			RenderSettings.ambientLight = new Color(1, 1, 1, 1);
+			RenderSettings.ambientLight = Color.white;
 
 			ThunderAudio.Play();
 			enabled = true;

@@ -25,11 +25,11 @@ public class MainController : MonoBehaviour {
 		// while the position is always the origin.
 		if(GameObject.FindWithTag("Start")) { 
 		Transform trans = GameObject.FindWithTag("StartPoint").transform;
-		if (number == 1) Instantiate(marble,new Vector3(0,0,0),trans.rotation); 
-		else if (number ==2) Instantiate(marble2,new Vector3(0,0,0),trans.rotation); 
-		else if (number ==3) Instantiate(marble3,new Vector3(0,0,0),trans.rotation);
-		else if (number ==4) Instantiate(marble4,new Vector3(0,0,0),trans.rotation); 
-		else if (number ==5) Instantiate(marble5,new Vector3(0,0,0),trans.rotation);
+		if (number == 1) Instantiate(marble,Vector3.zero,trans.rotation); 
+		else if (number ==2) Instantiate(marble2,Vector3.zero,trans.rotation); 
+		else if (number ==3) Instantiate(marble3,Vector3.zero,trans.rotation);
+		else if (number ==4) Instantiate(marble4,Vector3.zero,trans.rotation); 
+		else if (number ==5) Instantiate(marble5,Vector3.zero,trans.rotation);
 		}
 	}
 	

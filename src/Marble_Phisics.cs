@@ -321,7 +321,7 @@ public class Marble_Phisics : MonoBehaviour {
 		rigidbody.freezeRotation = true;
 		// With no checkpoint, the ball respawns at the world origin.
 		if(!checkpoint)
-			this.gameObject.transform.position = new Vector3(0, 0, 0);
+			this.gameObject.transform.position = Vector3.zero;
 		else
 			if(checkpointPosition)
 				this.gameObject.transform.position = checkpointPosition.position;

@@ -6,7 +6,7 @@ public class OnStartDetach : MonoBehaviour {
 	public void Awake () {
 	// Detaches at load and zeroes rotation so this object stops following the parent's movement.
 	transform.parent = null;
-	transform.eulerAngles = new Vector3(0, 0, 0);
+	transform.eulerAngles = Vector3.zero;
 	
 	
 	}

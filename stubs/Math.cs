@@ -115,6 +115,7 @@ namespace UnityEngine {
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
 		public static Color blue { get { return new Color(0, 0, 1, 1); } }
 		public static Color yellow { get { return new Color(1, 0.92f, 0.016f, 1); } }
+		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
 		public static Color Lerp (Color from, Color to, float t) {
 			return new Color(from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t, from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);
