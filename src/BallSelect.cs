@@ -17,10 +17,9 @@ public class BallSelect : MonoBehaviour {
 	private int lvlCount = 0;
 
 	void Start () {
-		int a = PlayerPrefs.GetInt("LevelAmount"); 
 		// The saved level amount minus 2 is the highest unlocked entry. For example, a stored 5
 		// gives 3, so entries with levelBecomeActive 0 to 3 are active.
-		lvlCount = a - 2;
+		lvlCount = PlayerPrefs.GetInt("LevelAmount") - 2;
 		if (levelBecomeActive == lvlCount || levelBecomeActive < lvlCount) activated = true;
 		// Locked entries are drawn in black at 20% alpha and ignore the mouse.
 		if (activated) renderer.material.color = textColor2;

@@ -19,7 +19,7 @@ public void  Update (){
 	if(keytimer > 10){
 	  	if(Input.GetButton("Crouch")){
   			keytimer = 0;	
-			if(!isCrouched == true){
+			if(!isCrouched){
 					walker.gravity = 30;
 					tryingtostand = false;
 					crouch();

@@ -14,7 +14,7 @@ void LateUpdate () {
 
 	ballNumber = PlayerPrefs.GetInt("BallCount"); 
 	// The text is set before myText updates, so a new BallCount appears one frame later.
-	GetComponent<TextMesh>().text = myText.ToString();
+	GetComponent<TextMesh>().text = myText;
 	// Values outside 1 to 5 keep the previous text.
 	if (ballNumber == 1) myText = "Original";
 	if (ballNumber == 2) myText = "Lines";

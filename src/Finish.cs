@@ -5,7 +5,6 @@ using System.Collections;
 public class Finish : MonoBehaviour {
 
 	public GameObject grav;
-	private int nextLvl;
 	private int nextToLoad;
 	private AudioSource BlastAudio = null;
 	public AudioClip finish;
@@ -16,8 +15,7 @@ public class Finish : MonoBehaviour {
 	
 	void OnEnable () {
 		// The next scene is the build index after this one.
-		nextLvl = Application.loadedLevel;
-		nextToLoad = nextLvl + 1;
+		nextToLoad = Application.loadedLevel + 1;
 	}
 	
 	void Awake () {

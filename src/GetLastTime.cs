@@ -6,9 +6,8 @@ using System;
 public class GetLastTime : MonoBehaviour {
 	
 	void Start () {
-		string durationString = gameObject.name;
 		// The object's name must hold the level number.
-		int lvl = UnityBuiltins.parseInt(durationString);
+		int lvl = UnityBuiltins.parseInt(name);
 		int dur = 0;
 
 		

@@ -5,9 +5,7 @@ using UnityScript.Lang;
 public class GetRating : MonoBehaviour {
 	
 	void Start () {
-		string durationString = gameObject.name;
-		int lvl = UnityBuiltins.parseInt(durationString);
-		int dur = 0;
+		int lvl = UnityBuiltins.parseInt(name);
 		// Ratings 1 to 3 map to text; any other value leaves the TextMesh text unchanged.
 		int rat = PlayerPrefs.GetInt("Level_" + lvl + "_rating");
 				
@@ -18,7 +16,6 @@ public class GetRating : MonoBehaviour {
 		renderer.material.color = new Color(0,0,0,0.2f);
 		}
 		else {
-		dur = PlayerPrefs.GetInt("Level_" + lvl + "_time");
 		if(rat == 1) GetComponent<TextMesh>().text = "Excellent";
 		if(rat == 2) GetComponent<TextMesh>().text = "Average";
 		if(rat == 3) GetComponent<TextMesh>().text = "Bad";

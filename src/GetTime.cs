@@ -6,8 +6,7 @@ using System;
 public class GetTime : MonoBehaviour {
 	
 	void Start () {
-		string durationString = gameObject.name;
-		int lvl = UnityBuiltins.parseInt(durationString);
+		int lvl = UnityBuiltins.parseInt(name);
 		int dur = 0;
 		
 		// The object's name gives the level. A missing time shows a dimmed placeholder.

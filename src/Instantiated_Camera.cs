@@ -8,14 +8,11 @@ public class Instantiated_Camera : MonoBehaviour {
 	}
 	
 	void Update () {
-	Instantiated_Camera MainCameraScript = this;
-	MainCameraScript.Something();
+	Something();
 	}
 	
 	public void Something () {
 	// Looks up the player every frame, so the scene needs an object tagged Player.
-	GameObject lookTarget = GameObject.FindWithTag("Player");
-	Transform lookTransform = lookTarget.transform;
-	transform.LookAt(lookTransform);
+	transform.LookAt(GameObject.FindWithTag("Player").transform);
 	}
 }

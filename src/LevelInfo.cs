@@ -9,16 +9,14 @@ public class LevelInfo : MonoBehaviour {
 	public bool advanced = false;
 	private int nowLevel = 0;
 	IEnumerator Start () {
-	string levelDif;
-	levelDif = name;
+	string levelDif = name;
 	// A later flag overrides an earlier one. With no flag set, the object's name is shown.
 	if (beginner) levelDif = "BEGINNER";
 	if (intermediate) levelDif = "INTERMEDIATE";
 	if (advanced) levelDif = "ADVANCED";
 	
-	nowLevel = Application.loadedLevel;
 	// The shown level is the scene index minus one. For example, scene 3 shows "LEVEL 2".
-	nowLevel = nowLevel - 1;
+	nowLevel = Application.loadedLevel - 1;
 		guiText.text = "LEVEL " + nowLevel + "\n" + levelDif;
 	// Shown for 2 s, faded over 1 s, then destroyed.
 	yield return new WaitForSeconds(2);

@@ -16,7 +16,7 @@ public class MainController : MonoBehaviour {
 	// Use this for initialization
 	public void Awake(){
 
-	DontDestroyOnLoad(transform.gameObject);
+	DontDestroyOnLoad(gameObject);
 	LoadPrefs();
 	}
 
@@ -34,9 +34,8 @@ public class MainController : MonoBehaviour {
 	}
 	
 	public void Update () {
-	int lvl = Application.loadedLevel;
 	// Raises the unlocked count by at most one per frame until it reaches the loaded level index.
-	if (lvlCount < lvl) lvlCount+=1;
+	if (lvlCount < Application.loadedLevel) lvlCount+=1;
 	}
 	
 	public void LateUpdate() {

@@ -73,8 +73,7 @@ public class Marble_Phisics : MonoBehaviour {
 
 
 		if(GameObject.FindWithTag("RespawnPoint")){
-			Transform checkpointPosition = (GameObject.FindWithTag("RespawnPoint")).transform;
-			this.checkpointPosition = checkpointPosition;
+			checkpointPosition = GameObject.FindWithTag("RespawnPoint").transform;
 		}
 
 
@@ -282,9 +281,9 @@ public class Marble_Phisics : MonoBehaviour {
 		mainCamera.SetActiveRecursively(false);
 		// canDie stays false until Respawn resets it, so falling further cannot trigger a second
 		// death.
-		object deathAnimation = Instantiate (deathCamera, transform.position, transform.rotation);
+		Object deathAnimation = Instantiate (deathCamera, transform.position, transform.rotation);
 		yield return new WaitForSeconds (1.5f);
-		Destroy ((UnityEngine.Object)(deathAnimation));
+		Destroy (deathAnimation);
 		StartCoroutine (Respawn ());
 	}
 
@@ -321,10 +320,10 @@ public class Marble_Phisics : MonoBehaviour {
 		rigidbody.freezeRotation = true;
 		// With no checkpoint, the ball respawns at the world origin.
 		if(!checkpoint)
-			this.gameObject.transform.position = Vector3.zero;
+			transform.position = Vector3.zero;
 		else
 			if(checkpointPosition)
-				this.gameObject.transform.position = checkpointPosition.position;
+				transform.position = checkpointPosition.position;
 		canDie = true;
 		SettingsBefore();
 		// The ball is kinematic for 0.1 s so that velocity from the fall does not carry over after

@@ -13,7 +13,6 @@ public class MenuItem : MonoBehaviour {
     AudioSource EnterAudio = null;
  
    public void Start () {
-    string name= gameObject.name;
     // Button n loads scene n+1 and is active only when n+1 is at most the unlocked count.
     int num = int.Parse(name) + 1;
     
@@ -43,7 +42,6 @@ public class MenuItem : MonoBehaviour {
     
     public void OnMouseUp() {
     if (activated == true) {
-    string name= gameObject.name;
     int num = int.Parse(name) + 1;
 
 

@@ -43,7 +43,7 @@ float gravity = -9.81f;
     /// Runs as a coroutine so the finish can wait one second before braking the ball.
     /// </summary>
     public IEnumerator OnTriggerEnter(Collider hit) { 
-if (hit.GetComponent<Collider>().tag == "Finish") {
+if (hit.tag == "Finish") {
             timerStop = true;
             cam.SetActiveRecursively(false);
             GetComponent<Rigidbody>().useGravity = false;
@@ -53,7 +53,7 @@ if (hit.GetComponent<Collider>().tag == "Finish") {
             GetComponent<Rigidbody>().drag = 2;
             airSpeed = 0;
     }
-        if (hit.GetComponent<Collider>().GetComponent<Rigidbody>() && hit.GetComponent<Collider>().tag == "Pickup") {
+        if (hit.GetComponent<Rigidbody>() && hit.tag == "Pickup") {
             // A pickup sets the charge to 500, above the 400 threshold that switches the blast
             // text to textColor3.
             hitPoints = maximumHitPoints * 5;
@@ -136,7 +136,7 @@ if (Input.GetKey("a")) {
  GetComponent<Rigidbody>().AddTorque(camDir * speed * Time.deltaTime);
  GetComponent<Rigidbody>().AddForce(camRight * -airSpeed *Time.deltaTime); 
 }
-if ((grounded && canJump)) 
+if (grounded && canJump) 
 if (Input.GetButton("Fire1")) 
 { 
 // The jump replaces only the vertical velocity, so horizontal momentum is kept.
@@ -165,10 +165,9 @@ grounded = false;
 
     public void Update ()
 {
-AudioSource audio1 = RollAudio;
 // Roll volume is half the speed and is only updated above 1 unit per second.
 float volume = GetComponent<Rigidbody>().velocity.magnitude / 2;
-if (GetComponent<Rigidbody>().velocity.magnitude > 1) audio1.volume = volume;
+if (GetComponent<Rigidbody>().velocity.magnitude > 1) RollAudio.volume = volume;
 }
  
 
@@ -204,7 +203,7 @@ public IEnumerator Die () {
 UpdateGUI();
 // Charging stops once the charge passes 99, and the blast needs more than 19.
 if (hitPoints > 99) start=false;
-if (hitPoints > 19.0f) {
+if (hitPoints > 19) {
 canBlast = true;
 blastGUI_blast.material.color = textColor;
 	} else {
@@ -220,18 +219,16 @@ blastGUI.text = hitPoints.ToString() + " %";
 }
 
 public AudioSource PlayBlastClip(AudioClip clip, float volume) {
-         var audio = BlastAudio;
-         audio.clip = clip;
-         audio.volume = volume;
-         audio.Play(); 
-         return audio; 
+         BlastAudio.clip = clip;
+         BlastAudio.volume = volume;
+         BlastAudio.Play(); 
+         return BlastAudio; 
 }
 
 public AudioSource PlayPickupClip(AudioClip clip, float volume) {
-         var audio = PickupAudio;
-         audio.clip = clip;
-         audio.volume = volume;
-         audio.Play(); 
-         return audio; 
+         PickupAudio.clip = clip;
+         PickupAudio.volume = volume;
+         PickupAudio.Play(); 
+         return PickupAudio; 
 }
 }
