@@ -6,7 +6,7 @@ public class Finish : MonoBehaviour {
 
 	public GameObject grav;
 	private int nextToLoad;
-	private AudioSource BlastAudio = null;
+	private AudioSource FinishAudio = null;
 	public AudioClip finish;
 	private bool canCollide = true;
 	private Vector3 pos;
@@ -23,11 +23,11 @@ public class Finish : MonoBehaviour {
 		// The timer runs from level start until the finish trigger.
 		Timer.activated = true;
 		canCollide = true;
-		BlastAudio = gameObject.AddComponent<AudioSource>();
-		BlastAudio.loop = false;
-		BlastAudio.playOnAwake = false;
-		BlastAudio.clip = finish;
-		BlastAudio.volume = 1;
+		FinishAudio = gameObject.AddComponent<AudioSource>();
+		FinishAudio.loop = false;
+		FinishAudio.playOnAwake = false;
+		FinishAudio.clip = finish;
+		FinishAudio.volume = 1;
 
 	}
 
@@ -42,7 +42,7 @@ IEnumerator OnTriggerEnter (Collider hit) {
 			ht.Add("onupdate", "myUpdateFunction");
 			ht.Add("easetype", iTween.EaseType.spring);
 			canCollide = false;
-				BlastAudio.Play();
+				FinishAudio.Play();
 			Timer.activated = false;
 			// Activates grav and all its children before the marble is tweened.
 			grav.SetActiveRecursively(true);

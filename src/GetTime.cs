@@ -20,13 +20,13 @@ public class GetTime : MonoBehaviour {
 		
         	// dur is in hundredths. For example, 12345 is shown as "02:03:45"
         	// (minutes:seconds:hundredths).
-        	int minutes = dur / 100;
-        	int seconds = minutes / 60;
-        	int milliseconds = minutes % 60;
-        	int remainderSeconds = dur % 100;
+        	int totalSeconds = dur / 100;
+        	int minutes = totalSeconds / 60;
+        	int seconds = totalSeconds % 60;
+        	int hundredths = dur % 100;
         
         	renderer.material.color = Color.blue;
-        	GetComponent<TextMesh>().text = String.Format("{0:00}:{1:00}:{2:00}", seconds, milliseconds, remainderSeconds);
+        	GetComponent<TextMesh>().text = String.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, hundredths);
         	}
     }
 }

@@ -8,10 +8,10 @@ public class Instantiated_Camera : MonoBehaviour {
 	}
 	
 	void Update () {
-	Something();
+	LookAtPlayer();
 	}
 	
-	public void Something () {
+	public void LookAtPlayer () {
 	// Looks up the player every frame, so the scene needs an object tagged Player.
 	transform.LookAt(GameObject.FindWithTag("Player").transform);
 	}

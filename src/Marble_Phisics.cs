@@ -34,7 +34,7 @@ public class Marble_Phisics : MonoBehaviour {
 	private AudioSource BounceAudio;
 	private AudioSource JumpAudio;
 
-	private bool start = true;
+	private bool charging = true;
 
 	private bool canBlast = false;
 	private bool canJump = true;
@@ -117,7 +117,7 @@ public class Marble_Phisics : MonoBehaviour {
 		// Mine bestemmelse af max velocity
 		float velocity = (rigidbody.velocity.magnitude) /50;
 
-		if(start)
+		if(charging)
 		{
 			myTime += Time.deltaTime;
 			// The charge grows 4 points per second. For example, after 5 s it is 20, enough to
@@ -212,7 +212,7 @@ public class Marble_Phisics : MonoBehaviour {
 			BlastAudio.Play();
 			Instantiate(explosion, transform.position, transform.rotation);
 			// Restarts the charge counting from 0.
-			start = true;
+			charging = true;
 		}
 
 		// Reset
@@ -261,7 +261,7 @@ public class Marble_Phisics : MonoBehaviour {
 			// A pickup sets the charge to 500 rather than adding to it and stops its growth;
 			// LateUpdate shows values over 400 in black.
 			blastAmount = 500;
-			start = false;
+			charging = false;
 			PickupAudio.Play();
 		}
 
@@ -291,7 +291,7 @@ public class Marble_Phisics : MonoBehaviour {
 		UpdateGUI ();
 
 		if(blastAmount > 99)
-			start = false;
+			charging = false;
 
 		// Blasting needs a charge of at least 20.
 		if(blastAmount > 19)

@@ -32,7 +32,7 @@ bool grounded = false;
 AudioSource BlastAudio = null;
 AudioSource PickupAudio = null;
 AudioSource RollAudio = null;
-bool start = true;
+bool charging = true;
 bool canBlast = false;
 bool canJump =true;
 float speed = 200.0f; 
@@ -102,11 +102,11 @@ public void FixedUpdate () {
 // Gravity is applied twice per step, here unscaled and again below scaled by mass, so the
 // effective pull depends on mass.
 GetComponent<Rigidbody>().AddForce(new Vector3(0, gravity, 0));
-Transform cam = Camera.main.transform;
+Transform camTransform = Camera.main.transform;
 var curVelocity = GetComponent<Rigidbody>().velocity;
 
 
-    if (start){
+    if (charging){
 			myTime = myTime + Time.deltaTime;
 			// While charging, the charge rises at four points per second from myTime, so it
 			// reaches 100 after 25 seconds.
@@ -114,7 +114,7 @@ var curVelocity = GetComponent<Rigidbody>().velocity;
 	}
 
 GetComponent<Rigidbody>().maxAngularVelocity = Mathf.Infinity;
-Vector3 camDir = cam.TransformDirection(Vector3.forward);
+Vector3 camDir = camTransform.TransformDirection(Vector3.forward);
 camDir.y = 0;
 camDir = camDir.normalized;
 // Rotating the flattened camera forward by 90 degrees about Y gives the right vector, e.g. forward
@@ -154,7 +154,7 @@ myTime=0;
 PlayBlastClip(blastAudio, BlastAudio.volume);
 Instantiate(explosion, transform.position, transform.rotation);
 // Recharging restarts from zero because myTime was reset.
-start = true;
+charging = true;
 }
 
 GetComponent<Rigidbody>().AddForce(new Vector3(0, gravity * GetComponent<Rigidbody>().mass, 0));
@@ -202,7 +202,7 @@ public IEnumerator Die () {
 {
 UpdateGUI();
 // Charging stops once the charge passes 99, and the blast needs more than 19.
-if (hitPoints > 99) start=false;
+if (hitPoints > 99) charging=false;
 if (hitPoints > 19) {
 canBlast = true;
 blastGUI_blast.material.color = textColor;
