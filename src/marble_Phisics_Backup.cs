@@ -219,16 +219,18 @@ blastGUI.text = hitPoints.ToString() + " %";
 }
 
 public AudioSource PlayBlastClip(AudioClip clip, float volume) {
-         BlastAudio.clip = clip;
-         BlastAudio.volume = volume;
-         BlastAudio.Play(); 
-         return BlastAudio; 
+         var audio = BlastAudio;
+         audio.clip = clip;
+         audio.volume = volume;
+         audio.Play(); 
+         return audio; 
 }
 
 public AudioSource PlayPickupClip(AudioClip clip, float volume) {
-         PickupAudio.clip = clip;
-         PickupAudio.volume = volume;
-         PickupAudio.Play(); 
-         return PickupAudio; 
+         var audio = PickupAudio;
+         audio.clip = clip;
+         audio.volume = volume;
+         audio.Play(); 
+         return audio; 
 }
 }
